@@ -31,7 +31,7 @@ namespace Quatemex.Web.Extensions
         public static MvcHtmlString Concat(params MvcHtmlString[] htmlStrings)
         {
             // Only "\r\n" pairs are removed from the joined markup; lone "\n" characters remain.
-            string all = string.Concat(htmlStrings).Replace("\r\n", "");
+            string all = string.Concat<MvcHtmlString>(htmlStrings).Replace("\r\n", "");
             return MvcHtmlString.Create(all);
         }
 
@@ -155,14 +155,5 @@ namespace Quatemex.Web.Extensions
 
             return new MvcHtmlString(document.ToString());
         }
-    }
-
-    public enum ImageType
-    {
-        Jpg,
-        Jpeg,
-        Gif,
-        Png,
-        Tiff
     }
 }

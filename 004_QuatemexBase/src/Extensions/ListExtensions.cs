@@ -30,5 +30,14 @@ namespace Quatemex.Base.Extensions {
                 list.Add(item);
             }
         }
+
+        /// <summary>
+        /// Adds every item in order, for lists known only by IList.
+        /// </summary>
+        public static void AddRange<T>(this IList<T> list, IEnumerable<T> items) {
+            foreach (var item in items) {
+                list.Add(item);
+            }
+        }
     }
 }

@@ -1,0 +1,7 @@
+namespace Quatemex.Base.ErrorMessages
+{
+	public interface IErrorMessageProvider
+	{
+		string GetErrorMessage(int errorCode);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Quatemex.Base.Maths {
+
+    public interface ICheckSumCalculator {
+
+        string CalculateCheckSum(string value);
+    }
+}
