@@ -1,5 +1,5 @@
 using System;
-using System.Data.OleDb;
+using System.Data.Common;
 using System.Linq;
 using System.IO;
 
@@ -153,10 +153,12 @@ namespace Quatemex.Excel
         /// </summary>
         public string Build()
         {
-            var builder = new OleDbConnectionStringBuilder()
+            // The general builder writes the same text as OleDbConnectionStringBuilder, which Mono
+            // does not implement.
+            var builder = new DbConnectionStringBuilder()
             {
-                DataSource = _file,
-                Provider = _providerString
+                { "Data Source", _file },
+                { "Provider", _providerString }
             };
 
             builder.Add("Extended Properties", _versionString + _headerRow + _importExportMode);
