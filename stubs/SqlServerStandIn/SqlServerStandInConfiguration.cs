@@ -18,6 +18,7 @@ namespace SqlServerStandIn
             SetProviderServices(ProviderName, new SqlServerStandInProviderServices());
             // The netstandard build of SQLiteConnection names no provider factory.
             SetProviderFactoryResolver(new FactoryResolver());
+            AddInterceptor(new TypedReaderInterceptor());
         }
 
         private sealed class FactoryResolver : IDbProviderFactoryResolver

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
 
@@ -27,6 +28,15 @@ namespace Quatemex.Model.Advanced.Entities
         public Expression Expression => Queryable.Expression;
 
         public IQueryProvider Provider => Queryable.Provider;
+
+        /// <summary>
+        /// Entity Framework's Include calls this on queryables that are not its own, so eager
+        /// loading reaches the wrapped query.
+        /// </summary>
+        public IQueryable<T> Include(string path)
+        {
+            return Queryable.Include(path);
+        }
 
         public IEnumerator<T> GetEnumerator()
         {
