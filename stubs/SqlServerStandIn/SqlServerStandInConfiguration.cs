@@ -19,6 +19,7 @@ namespace SqlServerStandIn
             // The netstandard build of SQLiteConnection names no provider factory.
             SetProviderFactoryResolver(new FactoryResolver());
             AddInterceptor(new TypedReaderInterceptor());
+            SQLiteFunction.RegisterFunction(typeof(BigCountFunction));
         }
 
         private sealed class FactoryResolver : IDbProviderFactoryResolver

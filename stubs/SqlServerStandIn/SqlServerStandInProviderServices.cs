@@ -57,10 +57,11 @@ namespace SqlServerStandIn
             {
                 var keys = set.ElementType.KeyMembers;
                 // A single generated integer key becomes SQLite's row id, which numbers new rows.
+                // Computed columns, which SQL Server fills, get an empty text here.
                 bool rowId = keys.Count == 1 && ((EdmProperty)keys[0]).IsStoreGeneratedIdentity;
                 var columns = set.ElementType.Properties.Select(p =>
                     $"[{p.Name}] {(rowId && keys.Contains(p) ? "integer PRIMARY KEY" : p.TypeName)}" +
-                    (p.Nullable || p.IsStoreGeneratedComputed ? "" : " NOT NULL")).ToList();
+                    (p.Nullable ? "" : p.IsStoreGeneratedComputed ? " NOT NULL DEFAULT ''" : " NOT NULL")).ToList();
 
                 if (!rowId)
                     columns.Add($"PRIMARY KEY ({string.Join(", ", keys.Select(k => "[" + k.Name + "]"))})");
