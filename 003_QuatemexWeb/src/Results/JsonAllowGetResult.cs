@@ -3,12 +3,14 @@ using System.Web.Mvc;
 namespace Quatemex.Web.Results
 {
     /// <summary>
-    /// MaxJsonLength has no setter and always reads int.MaxValue.
+    /// Allows GET and reads MaxJsonLength as int.MaxValue, set on the properties that MVC reads.
     /// </summary>
     public sealed class JsonAllowGetResult : JsonResult
     {
-        public int MaxJsonLength { get; } = int.MaxValue;
-
-        public JsonRequestBehavior JsonRequestBehavior { get; }
+        public JsonAllowGetResult()
+        {
+            MaxJsonLength = int.MaxValue;
+            JsonRequestBehavior = JsonRequestBehavior.AllowGet;
+        }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Quatemex.Example.MvcApplication" Language="C#" %>
