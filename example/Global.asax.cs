@@ -19,7 +19,7 @@ namespace Quatemex.Example
                 new { controller = "Home", action = "Index", id = UrlParameter.Optional });
         }
 
-        private static void RegisterWebApi(HttpConfiguration config)
+        public static void RegisterWebApi(HttpConfiguration config)
         {
             config.MapHttpAttributeRoutes();
             config.MessageHandlers.Add(new CompressionHandler());

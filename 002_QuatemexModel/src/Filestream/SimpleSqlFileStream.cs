@@ -10,7 +10,8 @@ namespace Quatemex.Model.Filestream
     /// </summary>
     public class SimpleSqlFileStream : Stream
     {
-        private readonly SqlFileStream _stream;
+        // Held as Stream, so the type loads where SqlFileStream is missing (Mono).
+        private readonly Stream _stream;
 
         public SimpleSqlFileStream(IFileStreamEntity entity, string path, byte[] transactionContext, FileAccess access)
         {
