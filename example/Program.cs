@@ -25,7 +25,7 @@ namespace Quatemex.Example
             while (true)
             {
                 var context = listener.GetContext();
-                Task.Run(() => Serve(host, context));
+                Task.Run(() => Serve(host, context)).ContinueWith(t => Console.Error.WriteLine(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
             }
         }
 

@@ -49,6 +49,6 @@ namespace Quatemex.Example.Controllers
 
         public ActionResult Fail() => throw new InvalidOperationException("example failure");
 
-        public ActionResult Invalid() => throw new ArgumentException("not handled by the error view");
+        public ActionResult Cancel() => throw new OperationCanceledException("client went away");
     }
 }

@@ -48,7 +48,7 @@ namespace Quatemex.Web.Handlers
             string requestBody = await request.Content.ReadAsStringAsync();
             requestInfo.RequestContentBody = GetRequestContentBody(requestBody, context.Request.ContentType, request.Method.Method);
             requestInfo.RequestContentType = context.Request.ContentType;
-            requestInfo.RequestIp = context.Request.ServerVariables["X_FORWARDED_FOR"] ?? context.Request.UserHostAddress;
+            requestInfo.RequestIp = context.Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? context.Request.UserHostAddress;
             requestInfo.RequestMethod = request.Method.Method;
             requestInfo.RequestTimestamp = requestDateTime;
             requestInfo.RequestUri = request.RequestUri.ToString();
@@ -61,13 +61,17 @@ namespace Quatemex.Web.Handlers
             RequestInfo currentRequestInfo = requestInfo;
             // The continuation reports the innermost exception of a faulted inner call and logs
             // its stack trace. Level is ERROR only when that exception exists.
-            var task = base.SendAsync(request, cancellationToken).ContinueWith(response =>
+            var task = await base.SendAsync(request, cancellationToken).ContinueWith(response =>
             {
                 currentRequestInfo.Exception = response.Exception?.GetBaseException() ?? response.Exception?.InnerExceptions.FirstOrDefault();
                 currentRequestInfo.ExceptionMessage = currentRequestInfo.Exception?.StackTrace ?? string.Empty;
                 currentRequestInfo.Level = currentRequestInfo.Exception != null ? ErrorLevel : InfoLevel;
-                return response.Result;
+                return response;
             });
+
+            // A faulted call is reported before its exception goes on up the pipeline.
+            if (task.IsFaulted)
+                await ProcessRequestInfoAsync(requestInfo, cancellationToken);
 
             HttpResponseMessage responseMessage = await task;
             requestInfo.ResponseContentType = responseMessage.Content?.Headers.ContentType.ToString();

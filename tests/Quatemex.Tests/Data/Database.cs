@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Quatemex.Tests.Data.DatabaseTestsFirst", "Quatemex.Tests")]
 
 namespace Quatemex.Tests.Data
 {
@@ -17,6 +21,17 @@ namespace Quatemex.Tests.Data
             if (RuntimeInformation.ProcessArchitecture != Architecture.X64)
                 Skip = "SQLite's native library is served for x64 only";
         }
+    }
+
+    /// <summary>
+    /// Under Mono the first use of System.Web's HttpUtility puts the web configuration in place of
+    /// the tests' own, and Entity Framework keeps the connection strings it read before that; so
+    /// the database tests run first.
+    /// </summary>
+    public sealed class DatabaseTestsFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections) =>
+            testCollections.OrderBy(x => x.DisplayName.Contains(".Data.") ? 0 : 1).ThenBy(x => x.DisplayName);
     }
 
     /// <summary>

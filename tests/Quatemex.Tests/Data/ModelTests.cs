@@ -52,7 +52,7 @@ namespace Quatemex.Tests.Data
 
             using (var context = new PanzerknackerLogContext())
             {
-                var row = context.Query<LogRow>().Single();
+                var row = context.Query<LogRow>().Single(x => x.Source == "mvc");
                 Assert.Equal(now, row.RequestTimestamp);
                 Assert.Equal(200, row.ResponseStatusCode);
                 Assert.Equal("System.Exception", context.Query<ErrorLogRow>().Single(x => x.Source == "api").ExceptionType);

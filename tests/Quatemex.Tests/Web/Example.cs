@@ -1,18 +1,33 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
+using System.Net.Http;
 using System.Text;
+using System.Xml.Linq;
 using Quatemex.Example.Hosting;
 
 namespace Quatemex.Tests.Web
 {
     /// <summary>
-    /// The example application in its ASP.NET host, started once for the tests.
+    /// The example application, started once for the tests as its README says, and called over
+    /// HTTP on 127.0.0.1.
     /// </summary>
     public static class Example
     {
-        private static readonly Lazy<ExampleHost> Host = new Lazy<ExampleHost>(() => ExampleHost.Create(Folder));
+        private static readonly Lazy<HttpClient> Client = new Lazy<HttpClient>(() =>
+        {
+            string exe = Path.Combine(Folder, "bin", "Quatemex.Example.exe");
+            string port = XDocument.Load(exe + ".config").Descendants("add").Single(x => (string)x.Attribute("key") == "Port").Attribute("value").Value;
+            var start = new ProcessStartInfo("mono", exe) { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            var process = Process.Start(start);
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => process.Kill();
+            process.StandardOutput.ReadLine();
+            return new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri($"http://127.0.0.1:{port}/") };
+        });
 
         /// <summary>
         /// The example's folder in the repository that holds the tests.
@@ -30,21 +45,20 @@ namespace Quatemex.Tests.Web
 
         public static ExampleResponse Send(string method, string path, string body = null, params string[] headers)
         {
-            var request = new ExampleRequest { Method = method, Path = path, Body = Encoding.UTF8.GetBytes(body ?? string.Empty) };
-            int query = path.IndexOf('?');
-            if (query >= 0)
+            var request = new HttpRequestMessage(new HttpMethod(method), path.TrimStart('/'));
+            if (body != null)
+                request.Content = new ByteArrayContent(Encoding.UTF8.GetBytes(body));
+            for (int i = 0; i < headers.Length; i += 2)
             {
-                request.Path = path.Substring(0, query);
-                request.Query = path.Substring(query + 1);
+                if (!request.Headers.TryAddWithoutValidation(headers[i], headers[i + 1]))
+                    request.Content.Headers.TryAddWithoutValidation(headers[i], headers[i + 1]);
             }
 
-            if (request.Body.Length > 0)
-                request.Headers.Add(new KeyValuePair<string, string>("Content-Length", request.Body.Length.ToString()));
-
-            for (int i = 0; i < headers.Length; i += 2)
-                request.Headers.Add(new KeyValuePair<string, string>(headers[i], headers[i + 1]));
-
-            return Host.Value.Process(request);
+            var reply = Client.Value.SendAsync(request).Result;
+            var response = new ExampleResponse { Status = (int)reply.StatusCode, Body = reply.Content.ReadAsByteArrayAsync().Result };
+            foreach (var header in reply.Headers.Concat(reply.Content.Headers))
+                response.Headers.Add(new KeyValuePair<string, string>(header.Key, string.Join(", ", header.Value)));
+            return response;
         }
 
         public static string Text(this ExampleResponse response)

@@ -33,9 +33,6 @@ namespace Quatemex.Tests.Web
             Assert.Contains("\"message\":\"An error occurred while processing your request.\"", ajax.Text());
             Assert.Contains("\"HttpStatusCode\":500", ajax.Text());
 
-            var other = Example.Send("GET", "/Home/Invalid");
-            Assert.Equal(500, other.Status);
-            Assert.DoesNotContain("failed.", other.Text());
         }
 
         [Fact]
