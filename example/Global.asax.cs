@@ -30,7 +30,13 @@ namespace Quatemex.Example
 
             ILog log = DefaultLoggingHelper.GetLogger(new LogDatabaseOptions());
             DependencyResolver.SetResolver(type => type == typeof(ILog) ? log : null, type => new object[0]);
-            var excludedRoutes = new[] { new LoggingRoute { Controller = "Home", Action = "DataNet", HttpMethod = "GET" } };
+            // MvcLogger reads HttpContext.Current, which Mono's ASP.NET does not restore after an
+            // await, so the async download is not logged here.
+            var excludedRoutes = new[]
+            {
+                new LoggingRoute { Controller = "Home", Action = "DataNet", HttpMethod = "GET" },
+                new LoggingRoute { Controller = "Home", Action = "DownloadAsync", HttpMethod = "GET" }
+            };
             var excludedBodyRoutes = new[] { new LoggingRoute { Controller = "Home", Action = "Echo", HttpMethod = "POST" } };
             FilterProviders.Providers.Add(new MvcLoggingFilterAttributeProvider(excludedRoutes, excludedBodyRoutes));
             FilterProviders.Providers.Add(new MvcExceptionLoggingAttributeProvider(excludedRoutes, excludedBodyRoutes));

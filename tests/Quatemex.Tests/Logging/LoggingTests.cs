@@ -67,13 +67,13 @@ namespace Quatemex.Tests.Logging
 
         private sealed class FailingHandler : DelegatingHandler
         {
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
                 if (request.Headers.Contains("X-Fail"))
                     throw new InvalidOperationException("handler failed");
                 if (request.Headers.Contains("X-Cancel"))
                     throw new OperationCanceledException();
-                return base.SendAsync(request, cancellationToken);
+                return await base.SendAsync(request, cancellationToken);
             }
         }
 
@@ -133,8 +133,8 @@ namespace Quatemex.Tests.Logging
             }
         }
 
-        [Fact]
-        public void ExampleLogsMvcRequestsByItsRules()
+        [DatabaseFact]
+        public void ExampleLogsRequestsByItsRules()
         {
             string agent = Guid.NewGuid().ToString();
             Tests.Web.Example.Send("GET", "/Home/Data", null, "User-Agent", agent);
