@@ -147,7 +147,7 @@ namespace Quatemex.Tests.Logging
 
             var rows = Rows("SELECT Source, Action, RequestContentBody, RequestIp FROM Log WHERE UserAgent = @agent ORDER BY Id", agent);
             Assert.Equal(new[] { "data", "echo", "form", "fail", "cancel", "bytes" }, rows.Select(x => x[1]));
-            Assert.Equal("", rows[1][2]);
+            Assert.Equal(new[] { "", "" }, new[] { rows[0][2], rows[1][2] });
             Assert.Equal("{\n  \"a\": \"1\"\n}".Replace("\n", Environment.NewLine), rows[2][2]);
             Assert.Equal(new[] { "api", "198.51.100.7" }, new[] { rows[5][0], rows[5][3] });
 
