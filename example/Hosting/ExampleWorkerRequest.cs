@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -87,7 +86,6 @@ namespace Quatemex.Example.Hosting
             Done.Set();
         }
 
-        private string Header(string name) => _request.Headers
-            .Where(x => string.Equals(x.Key, name, StringComparison.OrdinalIgnoreCase)).Select(x => x.Value).FirstOrDefault();
+        private string Header(string name) => ExampleResponse.Find(_request.Headers, name);
     }
 }
