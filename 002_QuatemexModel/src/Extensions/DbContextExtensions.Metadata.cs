@@ -2,6 +2,7 @@ using System;
 using System.Data.Entity;
 using System.Data.Entity.Core.Mapping;
 using System.Data.Entity.Core.Metadata.Edm;
+using System.Data.Entity.Core.Objects;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
 
@@ -10,10 +11,11 @@ namespace Quatemex.Model.Extensions
     public static partial class DbContextExtensions
     {
         /// <summary>
-        /// Reads the table that the model maps the entity type to.
+        /// Reads the table that the model maps the entity type, or its EF proxy type, to.
         /// </summary>
         public static string GetTableName(this DbContext context, Type type)
         {
+            type = ObjectContext.GetObjectType(type);
             var metadata = ((IObjectContextAdapter)context).ObjectContext.MetadataWorkspace;
             var objectItems = (ObjectItemCollection)metadata.GetItemCollection(DataSpace.OSpace);
             var entityType = metadata.GetItems<EntityType>(DataSpace.OSpace)

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Data.Common;
+using System.Data.Entity.Core.EntityClient;
 using System.Data.Entity.Core.Objects;
 using System.Linq;
 
@@ -13,13 +14,13 @@ namespace Quatemex.Model.Extensions
         }
 
         /// <summary>
-        /// Copies the SQL text and parameter names and values into a new command on the context's
-        /// connection. The command is not enlisted in any transaction.
+        /// Copies the store SQL text and parameter names and values into a new command on the
+        /// context's store connection. The command is not enlisted in any transaction.
         /// </summary>
         public static DbCommand ToDbCommand(this ObjectQuery objectQuery)
         {
-            var command = objectQuery.Context.Connection.CreateCommand();
-            command.CommandText = objectQuery.CommandText;
+            var command = ((EntityConnection)objectQuery.Context.Connection).StoreConnection.CreateCommand();
+            command.CommandText = objectQuery.ToTraceString();
 
             command.Parameters.AddRange(objectQuery.Parameters.Select(x =>
             {

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using Quatemex.Model.Advanced.Entities;
+using Quatemex.Model.Extensions;
 
 namespace Quatemex.Model.SqlServer
 {
@@ -43,9 +44,8 @@ namespace Quatemex.Model.SqlServer
                         // The filter reads _lastId each time the query runs, so only rows newer
                         // than the last reported one match; the descending order makes
                         // FirstOrDefault return the highest new Id.
-                        var objectQuery = (ObjectQuery<TEntity>)_context.Set<TEntity>().Where(x => x.Id > _lastId).OrderByDescending(x=>x.Id);
-                        var command = (SqlCommand)_context.Database.Connection.CreateCommand();
-                        command.CommandText = objectQuery.ToTraceString();
+                        var objectQuery = _context.GetObjectQuery(_context.Set<TEntity>().Where(x => x.Id > _lastId).OrderByDescending(x=>x.Id));
+                        var command = (SqlCommand)objectQuery.ToDbCommand();
                         // A null Notification lets the SqlDependency created below attach its own
                         // notification request to this command.
                         command.Notification = null;
@@ -58,8 +58,11 @@ namespace Quatemex.Model.SqlServer
                         _sqlDependency = new SqlDependency(command);
                         _sqlDependency.OnChange += OnChange;
 
-                        // Running the query registers the notification on the server and also
-                        // picks up any row inserted since the last check.
+                        // Running the command registers the notification on the server; the query
+                        // then picks up any row inserted since the last check.
+                        _context.Database.Connection.Open();
+                        command.ExecuteNonQuery();
+                        _context.Database.Connection.Close();
                         var cond = objectQuery.FirstOrDefault();
                         if (cond != null)
                         {

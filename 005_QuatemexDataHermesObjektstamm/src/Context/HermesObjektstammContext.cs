@@ -35,6 +35,8 @@ namespace Quatemex.Data.Hermes.Objektstamm.Context
         /// </summary>
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
+            base.OnModelCreating(modelBuilder);
+
             // Non-Unicode maps the text columns to varchar, so characters outside the database
             // code page are not stored as entered.
             modelBuilder.Entity<ObjektMitOverride>()

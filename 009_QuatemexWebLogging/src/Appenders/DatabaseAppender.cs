@@ -40,6 +40,12 @@ namespace Quatemex.Logging.Appenders
             (loggingEvent.ExceptionObject != null ? _errorLog : _log).DoAppend(loggingEvent);
         }
 
+        protected override void OnClose()
+        {
+            _log.Close();
+            _errorLog.Close();
+        }
+
         private static AdoNetAppender CreateAppender(IDatabaseAppenderOptions options, string table,
             params AdoNetAppenderParameter[] columns)
         {

@@ -188,19 +188,31 @@ namespace Quatemex.Tests.Data
         [DatabaseFact]
         public void ContextExtensionsReadTheMappingAndBuildCommands()
         {
+            Save(NewAd("command one"), NewAd("command two"));
+            using (var context = new PanzerknackerDrataZaContext())
+            {
+                context.SitemapChangeFrequency.Add(new SitemapChangeFrequency { Description = "daily" });
+                context.SaveChanges();
+            }
+
             using (var context = new PanzerknackerDrataZaContext())
             {
                 Assert.Equal("Ad", context.GetTableName<Ad>());
                 Assert.Equal("FehlendesBild", context.GetTableName(new FehlendesBild()));
+                var proxy = context.SitemapChangeFrequency.Single();
+                Assert.NotEqual(typeof(SitemapChangeFrequency), proxy.GetType());
+                Assert.Equal("SitemapChangeFrequency", context.GetTableName(proxy));
 
-                var objectQuery = context.GetObjectQuery(context.Ad.Where(x => x.Width > 1));
-                Assert.Contains("[Width] > 1", objectQuery.ToTraceString());
-
-                var objectContext = ((IObjectContextAdapter)context).ObjectContext;
-                var entitySql = objectContext.CreateQuery<Ad>("SELECT VALUE a FROM Ad AS a WHERE a.Title = @title", new ObjectParameter("title", "x"));
-                var command = entitySql.ToDbCommand();
-                Assert.Equal(entitySql.CommandText, command.CommandText);
-                Assert.Equal("x", command.Parameters["title"].Value);
+                var title = "command two";
+                var objectQuery = context.GetObjectQuery(context.Ad.Where(x => x.Title == title));
+                var command = objectQuery.ToDbCommand();
+                context.Database.Connection.Open();
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    Assert.Equal(title, reader["Title"]);
+                    Assert.False(reader.Read());
+                }
             }
         }
     }

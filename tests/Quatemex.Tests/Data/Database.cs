@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using Quatemex.Model.Context;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -44,5 +45,12 @@ namespace Quatemex.Tests.Data
             AppDomain.CurrentDomain.SetData("DataDirectory",
                 Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "quatemex-tests-" + Guid.NewGuid())).FullName);
         }
+
+        /// <summary>
+        /// The declared type of a column as the context created its table; none when there is no
+        /// such table.
+        /// </summary>
+        protected static string ColumnType(AuditableDbContext context, string table, string column) =>
+            context.ExecuteRawQuery<string>("SELECT type FROM pragma_table_info(@p0) WHERE name = @p1", new object[] { table, column }).SingleOrDefault();
     }
 }

@@ -25,7 +25,10 @@ namespace Quatemex.Tests.Data
                 var objekt = new Objekt { Id = 10, Titel = "Kicker", Hauptgruppe1 = gruppe, Untergruppe1 = untergruppe, Erscheinungsweise1 = weise };
                 objekt.Folge.Add(new Folge { Folge1 = 1, Erstverkaufsdatum = new DateTime(2021, 3, 1), Verkaufspreis = 2.5m });
                 context.Create(objekt);
+                context.Create(new GutscheinhaendlerCache { RequestUri = "/haendler", Date = DateTime.MinValue, Value = "[]" });
                 context.SaveChanges();
+                Assert.Equal("datetime2", ColumnType(context, "GutscheinhaendlerCache", "Date"));
+                Assert.Equal("datetime2", ColumnType(context, "Ad", "CreatedDate"));
             }
 
             using (var context = new PanzerknackerDrataZaContext())
@@ -69,6 +72,7 @@ namespace Quatemex.Tests.Data
                 context.Create(gruppe);
                 context.Create(new Objektstamm.pkos_Objekt { oid = 77, Titel = "Zeitung", HG = 2 });
                 context.SaveChanges();
+                Assert.Equal("datetime2", ColumnType(context, "pkos_ObjektDokument", "CreatedTime"));
             }
 
             using (var context = new HermesObjektstammContext())

@@ -63,6 +63,19 @@ namespace Quatemex.Tests.Logging
                 Assert.Equal("System.InvalidOperationException", error.ExceptionType);
                 Assert.Equal("test", error.Source);
             }
+
+            var open = new List<object>();
+            SQLiteConnectionEventHandler changed = (sender, e) =>
+            {
+                if (e.EventType == SQLiteConnectionEventType.Opened) open.Add(sender);
+                if (e.EventType == SQLiteConnectionEventType.Closed) open.Remove(sender);
+            };
+            SQLiteConnection.Changed += changed;
+            var appender = new DatabaseAppender(new TestLogDatabase());
+            Assert.Equal(2, open.Count);
+            appender.Close();
+            SQLiteConnection.Changed -= changed;
+            Assert.Empty(open);
         }
 
         private sealed class FailingHandler : DelegatingHandler

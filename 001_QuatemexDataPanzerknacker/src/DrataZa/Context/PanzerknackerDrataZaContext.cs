@@ -78,6 +78,8 @@ namespace Quatemex.Data.Panzerknacker.DrataZa.Context {
         /// </summary>
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
+            base.OnModelCreating(modelBuilder);
+
             // Cascading is off, so a BildQuelle that still has Bild rows cannot be deleted. Remove
             // or reassign the images first, or SaveChanges fails on the foreign key.
             modelBuilder.Entity<BildQuelle>()

@@ -32,6 +32,8 @@ namespace Quatemex.Data.Panzerknacker.Log.Context
         /// </summary>
         protected override void OnModelCreating(System.Data.Entity.DbModelBuilder modelBuilder)
         {
+            base.OnModelCreating(modelBuilder);
+
             // Only the string properties listed here are non-Unicode; any new string property on
             // these entities defaults to nvarchar unless it is added to this list.
             modelBuilder.Entity<BannerLog>()
