@@ -216,8 +216,9 @@ namespace Quatemex.Base
 		}
 
 		/// <summary>
-		/// parent is null only for the root call; removing a root that has fewer than two children
-		/// dereferences it and throws.
+		/// parent is null only for the root call. The root, having no parent to hand a child to, takes
+		/// its replacement value from a subtree as a node with two children does: the right subtree's
+		/// minimum, or the left subtree's maximum when it has only a left child.
 		/// </summary>
 		private bool Remove(T value, BinarySearchTree<T> parent)
 		{
@@ -242,35 +243,40 @@ namespace Quatemex.Base
 			}
 
 			// Leaf: detach it from whichever side of the parent holds it.
-			if (LeftChild == null && RightChild == null && ReferenceEquals(this, parent.LeftChild))
+			if (LeftChild == null && RightChild == null && ReferenceEquals(this, parent?.LeftChild))
 			{
 				parent.LeftChild = null;
 				Clear();
 			}
-			else if (LeftChild == null && RightChild == null && ReferenceEquals(this, parent.RightChild))
+			else if (LeftChild == null && RightChild == null && ReferenceEquals(this, parent?.RightChild))
 			{
 				parent.RightChild = null;
 				Clear();
 			}
-			else if (LeftChild != null && RightChild == null && ReferenceEquals(this, parent.LeftChild))
+			else if (LeftChild != null && RightChild == null && ReferenceEquals(this, parent?.LeftChild))
 			{
 				parent.LeftChild = LeftChild;
 				Clear();
 			}
-			else if (LeftChild != null && RightChild == null && ReferenceEquals(this, parent.RightChild))
+			else if (LeftChild != null && RightChild == null && ReferenceEquals(this, parent?.RightChild))
 			{
 				parent.RightChild = LeftChild;
 				Clear();
 			}
-			else if (RightChild != null && LeftChild == null && ReferenceEquals(this, parent.LeftChild))
+			else if (RightChild != null && LeftChild == null && ReferenceEquals(this, parent?.LeftChild))
 			{
 				parent.LeftChild = RightChild;
 				Clear();
 			}
-			else if (RightChild != null && LeftChild == null && ReferenceEquals(this, parent.RightChild))
+			else if (RightChild != null && LeftChild == null && ReferenceEquals(this, parent?.RightChild))
 			{
 				parent.RightChild = RightChild;
 				Clear();
+			}
+			else if (RightChild == null)
+			{
+				Value = LeftChild.Maximum();
+				LeftChild.Remove(Value, this);
 			}
 			else
 			{

@@ -27,6 +27,17 @@ namespace Quatemex.Tests.Base
             Assert.True(tree.Remove(10));
             Assert.True(tree.Remove(1));
             Assert.Equal(new[] { 4, 6, 7, 8, 14 }, tree.InOrder());
+
+            var rightOnly = new BinarySearchTree<int>(1);
+            rightOnly.Insert(2);
+            rightOnly.Insert(3);
+            Assert.True(rightOnly.Remove(1));
+            Assert.Equal(new[] { 2, 3 }, rightOnly.InOrder());
+
+            var leftOnly = new BinarySearchTree<int>(5);
+            leftOnly.Insert(3);
+            Assert.True(leftOnly.Remove(5));
+            Assert.Equal(new[] { 3 }, leftOnly.InOrder());
         }
 
         [Fact]
