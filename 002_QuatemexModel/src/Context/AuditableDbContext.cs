@@ -111,8 +111,8 @@ namespace Quatemex.Model.Context
                                                 break;
 
                                         case EntityState.Modified:
-                                                // Setting Unchanged clears the modified flags but
-                                                // leaves the changed property values in memory.
+                                                // Setting Unchanged puts the loaded values back
+                                                // and clears the modified flags.
                                                 source.State = EntityState.Unchanged;
                                                 break;
 
@@ -124,15 +124,14 @@ namespace Quatemex.Model.Context
                 }
 
                 /// <summary>
-                /// Reloads of Deleted entries run at the same time, and the returned task completes
+                /// Deleted entries are reloaded one after another, and the returned task completes
                 /// once all of them finish.
                 /// </summary>
-                public virtual Task DiscardChangesAsync(CancellationToken token)
+                public virtual async Task DiscardChangesAsync(CancellationToken token)
                 {
                         if (!ChangeTracker.HasChanges())
-                                return Task.FromResult<object>(null);
+                                return;
 
-                        var parallelProcesses = new List<Task>();
                         var entries = ChangeTracker.Entries().Where(x => x != null);
 
                         foreach (DbEntityEntry source in entries)
@@ -148,14 +147,11 @@ namespace Quatemex.Model.Context
                                                 break;
 
                                         case EntityState.Deleted:
-                                                // The context is not thread-safe, so these
-                                                // concurrent reloads on one context can fail.
-                                                parallelProcesses.Add(source.ReloadAsync(token));
+                                                // The context allows one operation at a time.
+                                                await source.ReloadAsync(token);
                                                 break;
                                 }
                         }
-
-                        return Task.WhenAll(parallelProcesses);
                 }
 
                 public virtual TEntity Get<TEntity>(object firstKeyValue, params object[] otherKeyValues) where TEntity : class, IEntity
@@ -253,6 +249,10 @@ namespace Quatemex.Model.Context
                         // effect.
                         if (Entry(entity).State == EntityState.Deleted)
                                 return;
+
+                        // A detached entity, such as one from Query, is attached first.
+                        if (Entry(entity).State == EntityState.Detached)
+                                Set<TEntity>().Attach(entity);
 
                         Set<TEntity>().Remove(entity);
                 }

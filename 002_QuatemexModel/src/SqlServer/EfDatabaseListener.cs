@@ -35,6 +35,7 @@ namespace Quatemex.Model.SqlServer
                 public void StopListening()
                 {
                         _listen = false;
+                        SqlDependency.Stop(_context.Database.Connection.ConnectionString);
                 }
                
                 private void StartListener()
@@ -51,7 +52,7 @@ namespace Quatemex.Model.SqlServer
                         command.Notification = null;
 
                         if (_sqlDependency != null)
-                                _sqlDependency.OnChange -= null;
+                                _sqlDependency.OnChange -= OnChange;
 
                         // A query notification fires once, so each change rebuilds the dependency
                         // and runs the query again.

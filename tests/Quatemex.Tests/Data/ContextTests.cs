@@ -52,6 +52,13 @@ namespace Quatemex.Tests.Data
                 context.SaveChanges();
                 Assert.Null(context.Get<Ad>(id));
             }
+
+            int untracked = Save(NewAd("untracked"));
+            using (var context = new PanzerknackerDrataZaContext())
+            {
+                context.Delete(context.Query<Ad>().Single(x => x.Id == untracked));
+                Assert.Equal(1, context.SaveChanges());
+            }
         }
 
         [DatabaseFact]
@@ -100,6 +107,7 @@ namespace Quatemex.Tests.Data
                     discard(context);
 
                     Assert.Equal(EntityState.Unchanged, context.Entry(modified).State);
+                    Assert.Equal("kept", modified.Title);
                     Assert.Equal(EntityState.Unchanged, context.Entry(deleted).State);
                     Assert.Equal(EntityState.Detached, context.Entry(added).State);
                     Assert.Equal(0, context.SaveChanges());
