@@ -37,7 +37,7 @@ namespace Quatemex.Web.Attributes
 
             // Added even when nothing was compressed, so every reply from the action gets this
             // header.
-            response.AppendHeader("Vary", "Content-Encoding");
+            response.AppendHeader("Vary", "Accept-Encoding");
         }
 
         /// <summary>

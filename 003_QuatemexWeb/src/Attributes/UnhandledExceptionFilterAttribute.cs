@@ -104,7 +104,7 @@ namespace Quatemex.Web.Attributes
             // line.
             var response = request.CreateResponse(HttpStatusCode.InternalServerError, GetContentOf(exception));
             // Line breaks are stripped because a reason phrase has to fit on the status line.
-            response.ReasonPhrase = exception.Message.Replace(Environment.NewLine, string.Empty);
+            response.ReasonPhrase = exception.Message.Replace("\r", string.Empty).Replace("\n", string.Empty);
             return response;
         };
 

@@ -46,7 +46,8 @@ namespace Quatemex.Web.Caching
             returnedValue = callback();
             // Absolute expiry on local time, 30 minutes by default; a callback result of null is
             // not stored, because MemoryCache rejects null values.
-            MemoryCache.Default.Add(key, returnedValue, DateTime.Now.AddMinutes(expirationMinutes ?? 30));
+            if (returnedValue != null)
+                MemoryCache.Default.Add(key, returnedValue, DateTime.Now.AddMinutes(expirationMinutes ?? 30));
             return returnedValue;
         }
 
@@ -81,7 +82,8 @@ namespace Quatemex.Web.Caching
 
             // An exception thrown by the callback propagates and nothing is cached for the key.
             returnedValue = await callback();
-            MemoryCache.Default.Add(key, returnedValue, DateTime.Now.AddMinutes(expirationMinutes ?? 30));
+            if (returnedValue != null)
+                MemoryCache.Default.Add(key, returnedValue, DateTime.Now.AddMinutes(expirationMinutes ?? 30));
             return returnedValue;
         }
     }

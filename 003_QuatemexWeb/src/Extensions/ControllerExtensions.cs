@@ -36,16 +36,19 @@ namespace Quatemex.Web.Extensions
 
         /// <summary>
         /// The MIME type comes from the file extension, including its leading dot. The file name is
-        /// the default download name.
+        /// the default download name. The file is closed once it has been sent.
         /// </summary>
         public static void DownloadFile(this Controller controller, FileInfo file, string downloadName)
         {
-            controller.DownloadFile(
-                file.OpenRead(),
-                file.Extension,
-                downloadName,
-                null
-            );
+            using (var stream = file.OpenRead())
+            {
+                controller.DownloadFile(
+                    stream,
+                    file.Extension,
+                    downloadName,
+                    null
+                );
+            }
         }
 
         public static void DownloadFile(this Controller controller, FileInfo file)
@@ -55,12 +58,15 @@ namespace Quatemex.Web.Extensions
 
         public static async Task DownloadFileAsync(this Controller controller, FileInfo file, string downloadName)
         {
-            await controller.DownloadFileAsync(
-                file.OpenRead(),
-                file.Extension,
-                downloadName,
-                null
-            );
+            using (var stream = file.OpenRead())
+            {
+                await controller.DownloadFileAsync(
+                    stream,
+                    file.Extension,
+                    downloadName,
+                    null
+                );
+            }
         }
 
         public static async Task DownloadFileAsync(this Controller controller, FileInfo file)
@@ -113,7 +119,7 @@ namespace Quatemex.Web.Extensions
             response.ContentType = MimeTypeHelper.GetMimeType(extension);
             if (encoding != null)
             {
-                response.Charset = encoding.EncodingName;
+                response.Charset = encoding.WebName;
                 response.ContentEncoding = encoding;
                 // UrlEncode turns spaces into '+'. For example, "my file.pdf" is sent as
                 // my+file.pdf.

@@ -74,7 +74,7 @@ namespace Quatemex.Web.Handlers
                 await ProcessRequestInfoAsync(requestInfo, cancellationToken);
 
             HttpResponseMessage responseMessage = await task;
-            requestInfo.ResponseContentType = responseMessage.Content?.Headers.ContentType.ToString();
+            requestInfo.ResponseContentType = responseMessage.Content?.Headers.ContentType?.ToString();
             requestInfo.ResponseStatusCode = (int)responseMessage.StatusCode;
             requestInfo.ResponseTimestamp = DateTime.Now;
 

@@ -44,6 +44,7 @@ namespace Quatemex.Web.Results
                     {
                         // This exception is not caught by the handler below, so it leaves as a
                         // bare 416.
+                        _stream.Dispose();
                         throw new HttpResponseException(HttpStatusCode.RequestedRangeNotSatisfiable);
                     }
 
@@ -80,6 +81,7 @@ namespace Quatemex.Web.Results
             {
                 // Ranges that fall outside the stream end up here and return 416 with an error
                 // body.
+                _stream.Dispose();
                 throw new HttpResponseException(_request.CreateErrorResponse(HttpStatusCode.RequestedRangeNotSatisfiable, ex));
             }
         }

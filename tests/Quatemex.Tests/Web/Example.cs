@@ -23,11 +23,16 @@ namespace Quatemex.Tests.Web
             string port = XDocument.Load(exe + ".config").Descendants("add").Single(x => (string)x.Attribute("key") == "Port").Attribute("value").Value;
             var start = new ProcessStartInfo("mono", exe) { UseShellExecute = false, RedirectStandardOutput = true };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            var process = Process.Start(start);
+            var process = Process = Process.Start(start);
             AppDomain.CurrentDomain.DomainUnload += (s, e) => process.Kill();
             process.StandardOutput.ReadLine();
             return new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri($"http://127.0.0.1:{port}/") };
         });
+
+        /// <summary>
+        /// The example's process, once the first call has started it.
+        /// </summary>
+        public static Process Process { get; private set; }
 
         /// <summary>
         /// The example's folder in the repository that holds the tests.

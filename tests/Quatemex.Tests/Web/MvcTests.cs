@@ -18,7 +18,7 @@ namespace Quatemex.Tests.Web
 
             var plain = Example.Send("GET", "/Home/DataNet");
             Assert.Null(plain.Header("Content-Encoding"));
-            Assert.Equal("Content-Encoding", plain.Header("Vary"));
+            Assert.Equal("Accept-Encoding", plain.Header("Vary"));
         }
 
         [Fact]
@@ -46,6 +46,10 @@ namespace Quatemex.Tests.Web
             var renamed = Example.Send("GET", "/Home/DownloadAsync");
             Assert.Equal("attachment; filename=report.txt", renamed.Header("Content-Disposition"));
             Assert.Equal("Sample download\n", renamed.Text());
+
+            // The downloaded file is closed again (Linux lists a process's open files in /proc).
+            var list = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ls", $"-l /proc/{Example.Process.Id}/fd") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.DoesNotContain("sample.txt", list.StandardOutput.ReadToEnd());
         }
 
         [Fact]

@@ -34,6 +34,9 @@ namespace Quatemex.Tests.Web
             [HttpGet, Route("rules/nobytes")]
             public IHttpActionResult NoBytes() => new ByteArrayResult(null);
 
+            [HttpGet, Route("rules/untyped")]
+            public HttpResponseMessage Untyped() => new HttpResponseMessage { Content = new ByteArrayContent(new byte[0]) };
+
             [HttpGet, Route("rules/generic/{kind}"), GenericRules]
             public string Generic(string kind) => throw Exceptions[kind];
 
@@ -46,7 +49,8 @@ namespace Quatemex.Tests.Web
                 { "derived", new FileNotFoundException("derived") },
                 { "argument", new ArgumentException("argument") },
                 { "format", new FormatException("outer", new InvalidOperationException("inner")) },
-                { "timeout", new TimeoutException("timeout") }
+                { "timeout", new TimeoutException("timeout") },
+                { "lines", new NotSupportedException("one\r\ntwo") }
             };
 
             private sealed class GenericRulesAttribute : GenericExceptionFilterAttribute
@@ -149,6 +153,9 @@ namespace Quatemex.Tests.Web
             Assert.Equal("\"inner\"", gone.Content.ReadAsStringAsync().Result);
             Assert.Equal(HttpStatusCode.InternalServerError, Get(client, "rules/unhandled/timeout").StatusCode);
             Assert.Equal(HttpStatusCode.InternalServerError, Get(client, "rules/unhandled/io").StatusCode);
+            var lines = Get(client, "rules/unhandled/lines");
+            Assert.Equal(HttpStatusCode.InternalServerError, lines.StatusCode);
+            Assert.Equal("onetwo", lines.ReasonPhrase);
         }
 
         [Fact]
@@ -204,8 +211,13 @@ namespace Quatemex.Tests.Web
             get.Properties["MS_HttpContext"] = new FakeContext(new FakeRequest { ContentType = "text/plain" });
             get.SetRouteData(config.Routes.GetRouteData(get));
             client.SendAsync(get).Wait();
+            var untyped = new HttpRequestMessage(HttpMethod.Get, "http://localhost/rules/untyped") { Content = new ByteArrayContent(new byte[0]) };
+            untyped.Properties["MS_HttpContext"] = new FakeContext(new FakeRequest());
+            untyped.SetRouteData(config.Routes.GetRouteData(untyped));
+            Assert.Equal(HttpStatusCode.OK, client.SendAsync(untyped).Result.StatusCode);
 
-            Assert.Equal(2, capturing.Infos.Count);
+            Assert.Equal(3, capturing.Infos.Count);
+            Assert.Null(capturing.Infos[2].ResponseContentType);
             var info = capturing.Infos[1];
             Assert.Equal("locked", info.Action);
             Assert.Equal("files", info.Controller);

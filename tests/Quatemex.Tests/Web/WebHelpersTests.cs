@@ -35,6 +35,11 @@ namespace Quatemex.Tests.Web
             string asyncKey = Guid.NewGuid().ToString();
             Assert.Equal("async", cache.GetOrSetAsync(asyncKey, () => Task.FromResult("async")).Result);
             Assert.Equal("async", cache.GetOrSet(asyncKey, () => "sync"));
+
+            string missingKey = Guid.NewGuid().ToString();
+            Assert.Null(cache.GetOrSet<string>(missingKey, () => null));
+            Assert.Null(cache.GetOrSetAsync(missingKey, () => Task.FromResult<string>(null)).Result);
+            Assert.Equal("found", cache.GetOrSet(missingKey, () => "found"));
         }
 
         [Fact]
