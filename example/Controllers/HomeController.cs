@@ -47,6 +47,8 @@ namespace Quatemex.Example.Controllers
 
         public Task DownloadAsync() => this.DownloadFileAsync(Server.MapPath("~/Content/sample.txt"), "report.txt");
 
+        public ActionResult Missing() => HttpNotFound();
+
         public ActionResult Fail() => throw new InvalidOperationException("example failure");
 
         public ActionResult Cancel() => throw new OperationCanceledException("client went away");

@@ -55,7 +55,7 @@ namespace Quatemex.Web.Logging.Mvc
             _requestTimeStamp = new Quatemex.Base.DateTime2(requestTimeStamp);
         }
 
-        public void Log(ActionExecutedContext context)
+        public void Log(ControllerContext context)
         {
             if (!PrepareLog(context, context.HttpContext.Response.StatusCode))
             {

@@ -7,7 +7,7 @@ namespace Quatemex.Web.Logging.Mvc
 {
     /// <summary>
     /// Logs every completed action at INFO. The request time is set before the action and read
-    /// after it on the same instance.
+    /// after its result on the same instance.
     /// </summary>
     public sealed class MvcLoggingFilterAttribute : ActionFilterAttribute
     {
@@ -27,6 +27,14 @@ namespace Quatemex.Web.Logging.Mvc
 
         public override void OnActionExecuted(ActionExecutedContext context)
         {
+            // A failed action runs no result, so it is logged here.
+            if (context.Exception != null)
+                _mvcLogger.Log(context);
+        }
+
+        public override void OnResultExecuted(ResultExecutedContext context)
+        {
+            // The result has set the status code and content type by now.
             _mvcLogger.Log(context);
         }
     }

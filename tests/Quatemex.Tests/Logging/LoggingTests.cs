@@ -154,15 +154,17 @@ namespace Quatemex.Tests.Logging
             Tests.Web.Example.Send("GET", "/Home/DataNet", null, "User-Agent", agent);
             Tests.Web.Example.Send("POST", "/Home/Echo", "{\"Name\":\"pen\"}", "User-Agent", agent, "Content-Type", "application/json");
             Tests.Web.Example.Send("POST", "/Home/Form", "a=1", "User-Agent", agent, "Content-Type", "application/x-www-form-urlencoded");
+            Tests.Web.Example.Send("GET", "/Home/Missing", null, "User-Agent", agent);
             Tests.Web.Example.Send("GET", "/Home/Fail", null, "User-Agent", agent);
             Tests.Web.Example.Send("GET", "/Home/Cancel", null, "User-Agent", agent);
             Tests.Web.Example.Send("GET", "/api/files/bytes", null, "User-Agent", agent, "X-Forwarded-For", "198.51.100.7");
 
-            var rows = Rows("SELECT Source, Action, RequestContentBody, RequestIp FROM Log WHERE UserAgent = @agent ORDER BY Id", agent);
-            Assert.Equal(new[] { "data", "echo", "form", "fail", "cancel", "bytes" }, rows.Select(x => x[1]));
+            var rows = Rows("SELECT Source, Action, RequestContentBody, RequestIp, ResponseStatusCode FROM Log WHERE UserAgent = @agent ORDER BY Id", agent);
+            Assert.Equal(new[] { "data", "echo", "form", "missing", "fail", "cancel", "bytes" }, rows.Select(x => x[1]));
             Assert.Equal(new[] { "", "" }, new[] { rows[0][2], rows[1][2] });
             Assert.Equal("{\n  \"a\": \"1\"\n}".Replace("\n", Environment.NewLine), rows[2][2]);
-            Assert.Equal(new[] { "api", "198.51.100.7" }, new[] { rows[5][0], rows[5][3] });
+            Assert.Equal("404", rows[3][4]);
+            Assert.Equal(new[] { "api", "198.51.100.7" }, new[] { rows[6][0], rows[6][3] });
 
             var errors = Rows("SELECT Action, ExceptionType, ExceptionMessage FROM ErrorLog WHERE UserAgent = @agent", agent);
             Assert.Equal(new[] { "fail", "System.InvalidOperationException", "example failure" }, errors.Single());
