@@ -218,7 +218,8 @@ namespace Quatemex.Base
 		/// <summary>
 		/// parent is null only for the root call. The root, having no parent to hand a child to, takes
 		/// its replacement value from a subtree as a node with two children does: the right subtree's
-		/// minimum, or the left subtree's maximum when it has only a left child.
+		/// minimum, or the left subtree's maximum when it has only a left child. A root without
+		/// children is not removed, and false is returned.
 		/// </summary>
 		private bool Remove(T value, BinarySearchTree<T> parent)
 		{
@@ -272,6 +273,11 @@ namespace Quatemex.Base
 			{
 				parent.RightChild = RightChild;
 				Clear();
+			}
+			else if (LeftChild == null && RightChild == null)
+			{
+				// A root without children has nothing to take its place, so it stays.
+				return false;
 			}
 			else if (RightChild == null)
 			{

@@ -7,10 +7,11 @@ namespace Quatemex.Base
 	{
 		public static bool TryChangeType(string value, Type type, string format, out object obj)
 		{
-			var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(string));
-			// Types reachable through the string converter are handled first; an empty value is
-			// only accepted when the target is string.
-			if (converter.CanConvertTo(type) && (!string.IsNullOrEmpty(value) || type == typeof(string)))
+			var converter = System.ComponentModel.TypeDescriptor.GetConverter(type);
+			// Values that the target type's converter reads are handled first, but for DateTime and
+			// bool, which follow their own rules below; an empty value is only accepted when the
+			// target is string.
+			if (type != typeof(DateTime) && type != typeof(bool) && converter.IsValid(value) && (!string.IsNullOrEmpty(value) || type == typeof(string)))
 			{
 				obj = converter.ConvertFromString(value);
 				return true;

@@ -41,6 +41,7 @@ namespace Quatemex.Base.ErrorMessages
 			// collected before joining.
 			process.BeginOutputReadLine();
 			process.WaitForExit();
+			process.Dispose();
 			var result = lines.Aggregate(string.Empty, (s, current) => s + current + Environment.NewLine);
 			return result.Trim();
 		}

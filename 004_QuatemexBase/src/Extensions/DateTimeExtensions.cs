@@ -117,9 +117,8 @@ namespace Quatemex.Base.Extensions {
             // gives units of 10,000 ticks, one millisecond.
             var precisionPow = (int)Math.Pow(10, 7 - precision);
 
-            // Rounds to nearest with Math.Round's banker's rounding, so despite the name a value
-            // can round down.
-            return new TimeSpan((long)Math.Round(timeSpan.Ticks * 1.0 / precisionPow) * precisionPow);
+            // Rounds up to the next multiple of the unit.
+            return new TimeSpan((long)Math.Ceiling(timeSpan.Ticks * 1.0 / precisionPow) * precisionPow);
         }
     }
 }

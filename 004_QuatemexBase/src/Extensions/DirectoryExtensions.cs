@@ -22,9 +22,8 @@ namespace Quatemex.Base.Extensions {
             var directory = Path.GetDirectoryName(path);
             var file = Path.GetFileName(path);
 
-            // A pattern with no directory part gives a null directory here, which EnumerateFiles
-            // rejects.
-            return Directory.EnumerateFiles(directory, file);
+            // A pattern with no directory part is looked up in the current directory.
+            return Directory.EnumerateFiles(string.IsNullOrEmpty(directory) ? "." : directory, file);
         }
     }
 }

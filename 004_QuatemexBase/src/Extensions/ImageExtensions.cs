@@ -15,13 +15,11 @@ namespace Quatemex.Base.Extensions {
         }
 
         /// <summary>
-        /// The stream is closed right after construction while the Bitmap can still need its source
-        /// stream, so the returned image may fail on later use.
+        /// The stream is left open, because the Bitmap can still need its source stream for as long
+        /// as the image is used.
         /// </summary>
         public static Image FromBytes(this byte[] bytes) {
-            using (var stream = new MemoryStream(bytes)) {
-                return new Bitmap(stream);
-            }
+            return new Bitmap(new MemoryStream(bytes));
         }
     }
 }

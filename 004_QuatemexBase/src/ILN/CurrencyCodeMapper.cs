@@ -14,7 +14,7 @@ namespace Quatemex.Base.ILN
 			// Many cultures share a currency; only the first culture's symbol is kept per ISO
 			// code.
 			foreach (var region in CultureInfo.GetCultures(CultureTypes.SpecificCultures)
-				.Select(x => new RegionInfo(x.LCID))
+				.Select(x => new RegionInfo(x.Name))
 				.Where(region => !SymbolsByCode.ContainsKey(region.ISOCurrencySymbol)))
 			{
 				SymbolsByCode.Add(region.ISOCurrencySymbol, region.CurrencySymbol);

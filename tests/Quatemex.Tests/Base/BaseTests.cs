@@ -92,6 +92,8 @@ namespace Quatemex.Tests.Base
         {
             Assert.True(TypeConverter.TryChangeType("text", typeof(string), null, out var text));
             Assert.Equal("text", text);
+            Assert.True(TypeConverter.TryChangeType("42", typeof(int), null, out var number));
+            Assert.Equal(42, number);
             Assert.True(TypeConverter.TryChangeType("02.01.2020", typeof(DateTime), "dd.MM.yyyy", out var date));
             Assert.Equal(new DateTime(2020, 1, 2), date);
             Assert.True(TypeConverter.TryChangeType("Ja", typeof(bool), null, out var yes));

@@ -96,6 +96,17 @@ namespace Quatemex.Tests.Base
             Assert.Equal(2, DirectoryExtensions.ExtendedEnumerateFiles(folder).Count());
             Assert.Equal(new[] { text }, DirectoryExtensions.ExtendedEnumerateFiles(text));
             Assert.Equal(new[] { text }, DirectoryExtensions.ExtendedEnumerateFiles(Path.Combine(folder, "*.txt")));
+
+            string here = Guid.NewGuid() + ".here";
+            File.WriteAllText(here, "c");
+            try
+            {
+                Assert.Equal(here, Path.GetFileName(DirectoryExtensions.ExtendedEnumerateFiles("*.here").Single()));
+            }
+            finally
+            {
+                File.Delete(here);
+            }
         }
 
         [Fact]

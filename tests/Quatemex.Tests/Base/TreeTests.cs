@@ -38,6 +38,8 @@ namespace Quatemex.Tests.Base
             leftOnly.Insert(3);
             Assert.True(leftOnly.Remove(5));
             Assert.Equal(new[] { 3 }, leftOnly.InOrder());
+            Assert.False(leftOnly.Remove(3));
+            Assert.Equal(new[] { 3 }, leftOnly.InOrder());
         }
 
         [Fact]
