@@ -98,11 +98,11 @@ namespace Quatemex.Excel
 
         /// <summary>
         /// Throws IndexOutOfRangeException on an empty string, so callers must pass a non-empty
-        /// name.
+        /// name. A quoted name such as 'My Sheet$' already ends in its dollar sign.
         /// </summary>
         private static string AppendDollarSignIfMissing(string input)
         {
-            if (input[input.Length - 1] == '$') { return input; }
+            if (input[input.Length - 1] == '$' || input.EndsWith("$'")) { return input; }
 
             return input + "$";
         }
