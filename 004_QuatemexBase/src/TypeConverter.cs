@@ -8,7 +8,7 @@ namespace Quatemex.Base
 		public static bool TryChangeType(string value, Type type, string format, out object obj)
 		{
 			var converter = System.ComponentModel.TypeDescriptor.GetConverter(type);
-			// Values that the target type's converter reads are handled first, but for DateTime and
+			// Values that the target type's converter reads are handled first, except for DateTime and
 			// bool, which follow their own rules below; an empty value is only accepted when the
 			// target is string.
 			if (type != typeof(DateTime) && type != typeof(bool) && converter.IsValid(value) && (!string.IsNullOrEmpty(value) || type == typeof(string)))
