@@ -90,10 +90,9 @@ namespace Quatemex.Base.Extensions {
         public static int WeekOfYearIso8601(this DateTime date) {
             var thursdayDate = date;
 
-            // Named currentCulture but reads the invariant calendar, so the weekday does not
-            // depend on culture.
-            var currentCulture = CultureInfo.InvariantCulture.Calendar;
-            var dayOfWeekNumber = currentCulture.GetDayOfWeek(date);
+            // The invariant calendar, so the weekday does not depend on culture.
+            var calendar = CultureInfo.InvariantCulture.Calendar;
+            var dayOfWeekNumber = calendar.GetDayOfWeek(date);
 
             // Make sure we are using the "Iso 8601-compliant" week number definition
             if (dayOfWeekNumber >= DayOfWeek.Monday && dayOfWeekNumber <= DayOfWeek.Wednesday) {

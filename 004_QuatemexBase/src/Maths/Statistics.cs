@@ -33,10 +33,10 @@ namespace Quatemex.Base.Maths {
 
             // Even count averages the two middle values, e.g. {1,2,3,4} gives (2+3)/2 = 2.5. An
             // empty input fails on index -1.
-            var rigthIndex = data.Length / 2;
-            var leftIndex = rigthIndex - 1;
+            var rightIndex = data.Length / 2;
+            var leftIndex = rightIndex - 1;
 
-            var median = Average(new[] { data[leftIndex], data[rigthIndex] });
+            var median = Average(new[] { data[leftIndex], data[rightIndex] });
 
             return median;
         }
@@ -54,10 +54,7 @@ namespace Quatemex.Base.Maths {
 
             // First() throws on an empty input; the query is deferred, so the source is enumerated
             // when the result is read.
-            var values2 =
-                counts.First().Select(x => x.Key);
-
-            return values2;
+            return counts.First().Select(x => x.Key);
         }
     }
 }

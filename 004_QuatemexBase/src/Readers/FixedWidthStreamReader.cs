@@ -147,8 +147,7 @@ namespace Quatemex.Base.Readers {
                         )
                         .Trim();
 
-                    var value = sanitizedValue;
-                    fixedWidthAction.Action(model, string.IsNullOrWhiteSpace(value) ? null : value);
+                    fixedWidthAction.Action(model, string.IsNullOrWhiteSpace(sanitizedValue) ? null : sanitizedValue);
                 }
             }
 
