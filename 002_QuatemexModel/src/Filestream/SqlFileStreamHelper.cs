@@ -40,7 +40,7 @@ namespace Quatemex.Model.Filestream
             string tableName = _context.GetTableName(entity);
             string sql = String.Format(Sql, tableName);
             var entityProps = await _context.Database
-                .SqlQuery<FileStreamRowData>(sql,new SqlParameter("id",((IEntity<T>)entity).Id)).FirstAsync();
+                .SqlQuery<FileStreamRowData>(sql,new SqlParameter("id",entity.Id)).FirstAsync();
             // GET_FILESTREAM_TRANSACTION_CONTEXT returns a value only inside an open transaction,
             // so the caller is expected to have one when reading.
             return new SimpleSqlFileStream(entity,entityProps.Path,entityProps.Transaction,FileAccess.Read);

@@ -64,10 +64,10 @@ namespace Quatemex.Model.SqlServer
                         _context.Database.Connection.Open();
                         command.ExecuteNonQuery();
                         _context.Database.Connection.Close();
-                        var cond = objectQuery.FirstOrDefault();
-                        if (cond != null)
+                        var newestEntry = objectQuery.FirstOrDefault();
+                        if (newestEntry != null)
                         {
-                                OnDatabaseChanged(cond);
+                                OnDatabaseChanged(newestEntry);
                         }
                 }
 
