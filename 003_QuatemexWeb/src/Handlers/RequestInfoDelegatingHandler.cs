@@ -58,15 +58,14 @@ namespace Quatemex.Web.Handlers
             requestInfo.Message = string.Empty;
             requestInfo.Thread = System.Threading.Thread.CurrentThread.ManagedThreadId.ToString();
 
-            RequestInfo currentRequestInfo = requestInfo;
             // The continuation reports the innermost exception of a faulted inner call and logs
             // its stack trace. Level is ERROR only when that exception exists.
-            var task = await base.SendAsync(request, cancellationToken).ContinueWith(response =>
+            var task = await base.SendAsync(request, cancellationToken).ContinueWith(sendTask =>
             {
-                currentRequestInfo.Exception = response.Exception?.GetBaseException() ?? response.Exception?.InnerExceptions.FirstOrDefault();
-                currentRequestInfo.ExceptionMessage = currentRequestInfo.Exception?.StackTrace ?? string.Empty;
-                currentRequestInfo.Level = currentRequestInfo.Exception != null ? ErrorLevel : InfoLevel;
-                return response;
+                requestInfo.Exception = sendTask.Exception?.GetBaseException() ?? sendTask.Exception?.InnerExceptions.FirstOrDefault();
+                requestInfo.ExceptionMessage = requestInfo.Exception?.StackTrace ?? string.Empty;
+                requestInfo.Level = requestInfo.Exception != null ? ErrorLevel : InfoLevel;
+                return sendTask;
             });
 
             // A faulted call is reported before its exception goes on up the pipeline.
@@ -88,19 +87,19 @@ namespace Quatemex.Web.Handlers
         /// </summary>
         protected virtual string GetRequestContentBody(string content, string contenttype, string method)
         {
-                if (method != "POST")
-                {
-                    return string.Empty;
-                }
-
-                if (contenttype.Contains(@"application/x-www-form-urlencoded"))
-                {
-                    return
-                        JsonConvert.SerializeObject(
-                            QueryStringHelper.ParseQueryString(content));
-                }
-
-                return content;
+            if (method != "POST")
+            {
+                return string.Empty;
             }
+
+            if (contenttype.Contains(@"application/x-www-form-urlencoded"))
+            {
+                return
+                    JsonConvert.SerializeObject(
+                        QueryStringHelper.ParseQueryString(content));
+            }
+
+            return content;
         }
+    }
 }

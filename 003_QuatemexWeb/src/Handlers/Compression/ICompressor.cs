@@ -10,7 +10,7 @@ namespace Quatemex.Web.Handlers.Compression
     public interface ICompressor
     {
         /// <summary>
-        /// The encoding name, presumably used in Content-Encoding headers.
+        /// The encoding name, as used in Accept-Encoding and Content-Encoding headers.
         /// </summary>
         string EncodingType { get; }
 
