@@ -17,8 +17,7 @@ namespace Quatemex.Web.Logging
         static DefaultLoggingHelper()
         {
             PatternLayout layout = new PatternLayout("%date [%thread] %-5level %logger - %message%newline");
-            TraceAppender traceAppender = new TraceAppender { Layout = layout };
-            TraceAppender = traceAppender;
+            TraceAppender = new TraceAppender { Layout = layout };
 
             // The layout must be activated before the appender that uses it.
             layout.ActivateOptions();

@@ -108,7 +108,7 @@ namespace Quatemex.Web.Logging.Mvc
                 return false;
             }
 
-            var dt = DateTime.Now;
+            var now = DateTime.Now;
             ThreadContext.Properties["action"] = action;
             ThreadContext.Properties["controller"] = controller;
             ThreadContext.Properties["machine"] = Environment.MachineName;
@@ -119,11 +119,11 @@ namespace Quatemex.Web.Logging.Mvc
             // otherwise the direct peer.
             ThreadContext.Properties["requestIp"] = context.HttpContext.Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? context.HttpContext.Request.UserHostAddress;
             ThreadContext.Properties["requestMethod"] = httpMethod;
-            ThreadContext.Properties["requestTimestamp"] = _requestTimeStamp ?? new Quatemex.Base.DateTime2(dt);
+            ThreadContext.Properties["requestTimestamp"] = _requestTimeStamp ?? new Quatemex.Base.DateTime2(now);
             ThreadContext.Properties["requestUri"] = context.HttpContext.Request.Url?.ToString();
             ThreadContext.Properties["responseContentType"] = context.HttpContext.Response.ContentType;
             ThreadContext.Properties["responseStatusCode"] = statusCode;
-            ThreadContext.Properties["responseTimestamp"] = new Quatemex.Base.DateTime2(dt);
+            ThreadContext.Properties["responseTimestamp"] = new Quatemex.Base.DateTime2(now);
             ThreadContext.Properties["source"] = "mvc";
             // Read from HttpContext.Current, not the context argument, so it needs a live ASP.NET
             // request.
