@@ -4,7 +4,6 @@ using System.Data.Entity.Migrations;
 using System.Data.SqlClient;
 using System.IO;
 using System.Threading.Tasks;
-using Quatemex.Model.Advanced.Entities;
 using Quatemex.Model.Entities;
 using Quatemex.Model.Extensions;
 
